@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
+using BestBuyAPILinqtoXML;
 
 namespace BesyBuyAPILinqtoXML
 {
     public class BestBuyDataClass
     {
-        public List<BestBuyStronglyTyped> ParseData(string URL)
+        public List<BestBuyStoreStronglyTyped> ParseData(string URL)
         {
             try
             {
@@ -22,7 +23,7 @@ namespace BesyBuyAPILinqtoXML
                 // Serializtion Code. You are serializing the data from the XML
                 // file into a strongly typed BestBuy object.
                 var products = productsXML.Descendants("store")
-                    .Select(productElement => new BestBuyStronglyTyped()
+                    .Select(productElement => new BestBuyStoreStronglyTyped()
                     {
                         // these descendents need to be strongly typed to match the API results.
                         // this appears to be the most dependable way to make sure all nodes are handled their
@@ -41,7 +42,7 @@ namespace BesyBuyAPILinqtoXML
 
                 if(products.Count() > 0)
                 {
-                    var prod = products.ToList<BestBuyStronglyTyped>();
+                    var prod = products.ToList<BestBuyStoreStronglyTyped>();
                     return prod;
                 }
                 else

@@ -11,7 +11,7 @@ namespace BestBuyAPILinqtoXML
 
         public static string BaseUrl
         {
-            get { return "http://api.remix.bestbuy.com/v1"; }
+            get { return ConfigurationManager.AppSettings["BestBuyBaseUrl"] ?? "http://api.remix.bestbuy.com/v1"; }
         }
 
         public string GetProducts(string manufacturer, string saleprice, string regularprice, string page)

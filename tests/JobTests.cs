@@ -57,6 +57,7 @@ namespace BestBuyAPILinqtoXML.Tests
             Assert.Equal(new[] { "1000001", "1000003" }, Skus(products));
             Assert.Equal("3", products[0].pages);
             Assert.Equal(Skus(products), Skus(data.ProductsParseData(besUrls.GetProductByName("Sony*"))));
+            Assert.Equal(new[] { "1000002", "1000004" }, Skus(data.ProductsParseData(urls.GetProductByName("Sony*", "2"))));
         }
 
         [Fact]
@@ -65,8 +66,7 @@ namespace BestBuyAPILinqtoXML.Tests
             var products = data.GetProductsInStore("Sony", "100", "200", "55423", "15", "1");
             var besProducts = data.ProductsParseData(besUrls.GetProductsInStore("Sony", 100, 200, "55423", "15"));
             Assert.Equal(new[] { "1000001", "1000005" }, Skus(besProducts));
-            Assert.Equal(2, products.Count);
-            Assert.All(products, product => Assert.True(product.regularPrice > 200));
+            Assert.Equal(Skus(besProducts), Skus(products));
         }
 
         [Fact]
@@ -75,6 +75,7 @@ namespace BestBuyAPILinqtoXML.Tests
             var stores = data.GetStoresByArea("1", "55423", "15");
             Assert.Equal(new[] { "281", "282" }, Ids(stores));
             Assert.Equal("1", stores[0].pages);
+            Assert.Equal(new[] { "55423-3900", "55401-1100" }, stores.Select(store => store.fullPostalCode));
             Assert.Equal(Ids(stores), Ids(storeData.ParseData(besUrls.GetStoresByArea("55423", 15))));
         }
 

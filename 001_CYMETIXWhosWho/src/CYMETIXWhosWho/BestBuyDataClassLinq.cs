@@ -70,7 +70,7 @@ namespace BestBuyAPILinqtoXML
                         address = (string)productElement.Element("address"),
                         city = (string)productElement.Element("city"),
                         region = (string)productElement.Element("region"),
-                        fullPostalCode = (string)productElement.Element("postalPostalCode"),
+                        fullPostalCode = (string)productElement.Element("fullPostalCode"),
                         lat = (string)productElement.Element("lat"),
                         lng = (string)productElement.Element("lng"),
                         phone = (string)productElement.Element("phone"),

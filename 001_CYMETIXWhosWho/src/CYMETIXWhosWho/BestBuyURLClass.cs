@@ -23,7 +23,7 @@ namespace BestBuyAPILinqtoXML
         public string GetProductsInStore(string manufacturer, string saleprice, string regularprice, string zip, string radius, string page)
         {
             return (BaseUrl
-                + "/products(manufacturer="+manufacturer+"&regularPrice>"+regularprice+")+stores(area("+zip+","+radius+"))?page=" 
+                + "/products(manufacturer="+manufacturer+"&salePrice>"+saleprice+"&regularPrice>"+regularprice+")+stores(area("+zip+","+radius+"))?page=" 
                 + page + "&apiKey=" + ApiKey);
         }
         public string GetProductBySku(string SKU)
@@ -35,7 +35,7 @@ namespace BestBuyAPILinqtoXML
         public string GetProductByName(string Name, string page)
         {
             return (BaseUrl
-                + "/products(name=" + Name + ")?&apiKey="
+                + "/products(name=" + Name + ")?page=" + page + "&apiKey="
                 + ApiKey);
         }
         public string GetStoreById(string StoreID, string page)

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using BestBuyAPILinqtoXML;
 using Xunit;
 
 namespace BestBuyAPILinqtoXML.Tests

@@ -61,20 +61,20 @@ namespace BestBuyAPILinqtoXML
             {
                 var myElement = XElement.Load(bu.GetStoresByArea(page, ZipCode, radius));
                 IEnumerable<BestBuyStoreStronglyTyped> bestBuyResults =
-                    from productElement in myElement.Descendants("store")
+                    from storeElement in myElement.Descendants("store")
                     select new BestBuyStoreStronglyTyped()
                     {
                         pages = (string)myElement.Attribute("totalPages"),
-                        storeId = (string)productElement.Element("storeId"),
-                        name = (string)productElement.Element("name"),
-                        address = (string)productElement.Element("address"),
-                        city = (string)productElement.Element("city"),
-                        region = (string)productElement.Element("region"),
-                        fullPostalCode = (string)productElement.Element("fullPostalCode"),
-                        lat = (string)productElement.Element("lat"),
-                        lng = (string)productElement.Element("lng"),
-                        phone = (string)productElement.Element("phone"),
-                        hours = (string)productElement.Element("hours")
+                        storeId = (string)storeElement.Element("storeId"),
+                        name = (string)storeElement.Element("name"),
+                        address = (string)storeElement.Element("address"),
+                        city = (string)storeElement.Element("city"),
+                        region = (string)storeElement.Element("region"),
+                        fullPostalCode = (string)storeElement.Element("fullPostalCode"),
+                        lat = (string)storeElement.Element("lat"),
+                        lng = (string)storeElement.Element("lng"),
+                        phone = (string)storeElement.Element("phone"),
+                        hours = (string)storeElement.Element("hours")
                     };
                 if (bestBuyResults.Count() > 0)
                 {

@@ -14,35 +14,35 @@ namespace BesyBuyAPILinqtoXML
             try
             {
                 var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
-                XElement productsXML;
+                XElement storesXML;
                 using (XmlReader reader = XmlReader.Create(URL, settings))
                 {
-                    productsXML = XElement.Load(reader);
+                    storesXML = XElement.Load(reader);
                 }
 
                 // Serializtion Code. You are serializing the data from the XML
                 // file into a strongly typed BestBuy object.
-                var products = productsXML.Descendants("store")
-                    .Select(productElement => new BestBuyStoreStronglyTyped()
+                var stores = storesXML.Descendants("store")
+                    .Select(storeElement => new BestBuyStoreStronglyTyped()
                     {
                         // these descendents need to be strongly typed to match the API results.
                         // this appears to be the most dependable way to make sure all nodes are handled their
                         // the correct type.
-                         storeId = (string)productElement.Element("storeId"),
-                         name = (string)productElement.Element("name"),
-                         address = (string)productElement.Element("address"),
-                         city = (string)productElement.Element("city"),
-                         region = (string)productElement.Element("region"),
-                         fullPostalCode = (string)productElement.Element("fullPostalCode"),
-                         lat = (string)productElement.Element("lat"),
-                         lng = (string)productElement.Element("lng"),
-                         phone = (string)productElement.Element("phone"),
-                         hours = (string)productElement.Element("hours")
+                         storeId = (string)storeElement.Element("storeId"),
+                         name = (string)storeElement.Element("name"),
+                         address = (string)storeElement.Element("address"),
+                         city = (string)storeElement.Element("city"),
+                         region = (string)storeElement.Element("region"),
+                         fullPostalCode = (string)storeElement.Element("fullPostalCode"),
+                         lat = (string)storeElement.Element("lat"),
+                         lng = (string)storeElement.Element("lng"),
+                         phone = (string)storeElement.Element("phone"),
+                         hours = (string)storeElement.Element("hours")
                     });
 
-                if(products.Count() > 0)
+                if(stores.Count() > 0)
                 {
-                    var prod = products.ToList<BestBuyStoreStronglyTyped>();
+                    var prod = stores.ToList<BestBuyStoreStronglyTyped>();
                     return prod;
                 }
                 else

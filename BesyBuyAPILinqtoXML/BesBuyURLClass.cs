@@ -7,7 +7,7 @@ namespace BesyBuyAPILinqtoXML
     {
         // the base url that will be used for every request
         string ApiKey => System.Configuration.ConfigurationManager.AppSettings["BestBuyApiKey"];
-        string BaseUrl => System.Configuration.ConfigurationManager.AppSettings["BestBuyBaseUrl"] ?? $"http://api.remix.bestbuy.com/v1";
+        string BaseUrl => System.Configuration.ConfigurationManager.AppSettings["BestBuyBaseUrl"] ?? "http://api.remix.bestbuy.com/v1";
 
         /// <summary>
         /// Get products by manufacturer, sale price, and regular price

@@ -42,8 +42,7 @@ namespace BesyBuyAPILinqtoXML
 
                 if(stores.Count() > 0)
                 {
-                    var prod = stores.ToList<BestBuyStoreStronglyTyped>();
-                    return prod;
+                    return stores.ToList();
                 }
                 else
                 {
